@@ -15,18 +15,9 @@ namespace Grasshopper.Kernel
     /// <summary>One input or output of a component, with the data it holds.</summary>
     public class GH_Param
     {
-        public GH_Param(string name, string nickname, string description, GH_ParamAccess access)
-        {
-            Name = name;
-            NickName = nickname;
-            Description = description;
-            Access = access;
-        }
+        public GH_Param(string name) { Name = name; }
 
         public string Name { get; }
-        public string NickName { get; }
-        public string Description { get; }
-        public GH_ParamAccess Access { get; }
         public List<object> Data { get; } = new List<object>();
     }
 
@@ -98,13 +89,13 @@ namespace Grasshopper.Kernel
             internal GH_InputParamManager(List<GH_Param> parameters) { this.parameters = parameters; }
 
             public void AddNumberParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
 
             public void AddIntegerParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
 
             public void AddBooleanParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
         }
 
         public class GH_OutputParamManager
@@ -114,13 +105,13 @@ namespace Grasshopper.Kernel
             internal GH_OutputParamManager(List<GH_Param> parameters) { this.parameters = parameters; }
 
             public void AddPointParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
 
             public void AddCurveParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
 
             public void AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) =>
-                parameters.Add(new GH_Param(name, nickname, description, access));
+                parameters.Add(new GH_Param(name));
         }
 
         private class DataAccess : IGH_DataAccess
