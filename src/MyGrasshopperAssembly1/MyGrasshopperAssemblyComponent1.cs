@@ -62,7 +62,7 @@ namespace MyGrasshopperAssembly1
         {
             pManager.AddPointParameter("pts", "pts", "Key points in the blueprint.", GH_ParamAccess.list);
             pManager.AddCurveParameter("crvs", "crvs", "Curves representing blueprint geometry.", GH_ParamAccess.list);
-            pManager.AddTextParameter("txts", "txts", "Text dots for labels, dimensions, and legend.", GH_ParamAccess.list);
+            pManager.AddGeometryParameter("txts", "txts", "Text dots for labels, dimensions, and legend.", GH_ParamAccess.list);
         }
 
         protected override void SolveInstance(IGH_DataAccess DA)

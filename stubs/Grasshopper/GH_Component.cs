@@ -110,7 +110,7 @@ namespace Grasshopper.Kernel
             public void AddCurveParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 parameters.Add(new GH_Param(name));
 
-            public void AddTextParameter(string name, string nickname, string description, GH_ParamAccess access) =>
+            public void AddGeometryParameter(string name, string nickname, string description, GH_ParamAccess access) =>
                 parameters.Add(new GH_Param(name));
         }
 
