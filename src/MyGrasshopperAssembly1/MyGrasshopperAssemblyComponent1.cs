@@ -200,8 +200,7 @@ namespace MyGrasshopperAssembly1
                         Vector3d dirVec = footprint[i] - roofCenter;
                         double segLen = dirVec.Length;
                         dirVec.Unitize();
-                        Point3d o = roofCenter + dirVec * (segLen + roofOverhang);
-                        roofPts.Add(o);
+                        roofPts.Add(roofCenter + dirVec * (segLen + roofOverhang));
                     }
                     roofPts.Add(roofPts[0]); // close loop
 
