@@ -259,8 +259,8 @@ namespace MyGrasshopperAssembly1
                     Point3d r3 = new Point3d(originX + 0.0, y1, 0.0);
                     outPts.Add(r0); outPts.Add(r1); outPts.Add(r2); outPts.Add(r3);
 
-                    Polyline roomOutline = new Polyline(new List<Point3d> { r0, r1, r2, r3, r0 });
-                    outCrvs.Add(roomOutline.ToNurbsCurve());
+                    Polyline roomOutlineL = new Polyline(new List<Point3d> { r0, r1, r2, r3, r0 });
+                    outCrvs.Add(roomOutlineL.ToNurbsCurve());
 
                     // Door center at middle of shared wall
                     Point3d doorCenterL = new Point3d(corridorX0, (y0 + y1) / 2.0, 0.0);
@@ -292,8 +292,8 @@ namespace MyGrasshopperAssembly1
                     Point3d r7 = new Point3d(corridorX1, y1, 0.0);
                     outPts.Add(r4); outPts.Add(r5); outPts.Add(r6); outPts.Add(r7);
 
-                    Polyline roomOutline2 = new Polyline(new List<Point3d> { r4, r5, r6, r7, r4 });
-                    outCrvs.Add(roomOutline2.ToNurbsCurve());
+                    Polyline roomOutlineR = new Polyline(new List<Point3d> { r4, r5, r6, r7, r4 });
+                    outCrvs.Add(roomOutlineR.ToNurbsCurve());
 
                     // Door center at middle of shared wall on right
                     Point3d doorCenterR = new Point3d(corridorX1, (y0 + y1) / 2.0, 0.0);
